@@ -1,0 +1,7 @@
+namespace DragAndDropSortableList
+{
+    public partial class SortableListDemo
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}
