@@ -1,9 +1,16 @@
+using System.Data.Entity.Core.Metadata.Edm;
+using System.Data.Entity.Core.Objects.DataClasses;
+using DragAndDropSortableList.Data.Model;
+
+[assembly: EdmSchemaAttribute()]
+[assembly: EdmRelationshipAttribute("DemoModel", "FK_SortableListItems_SortableList", "SortableList", RelationshipMultiplicity.One, typeof(SortableList), "SortableListItems", RelationshipMultiplicity.Many, typeof(SortableListItem), true)]
+
 namespace DragAndDropSortableList.Data.Model
 {
     using System;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.ComponentModel;
-    using System.Data.EntityClient;
+    using System.Data.Entity.Core.EntityClient;
     using System.Runtime.Serialization;
     using System.Xml.Serialization;
     
