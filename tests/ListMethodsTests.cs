@@ -98,4 +98,12 @@ public class ListMethodsTests
         Assert.Equal(JsonValueKind.Null, Call("GetSortableListItem", new { sortableListItemId = -1 }).ValueKind);
         Assert.Empty(Items(-1));
     }
+
+    [Fact]
+    public void DemoPageServesForm1AndItsScript()
+    {
+        string page = Client.GetStringAsync("DragAndDropSortableList/SortableListDemo.aspx").Result;
+        Assert.Contains("id=\"form1\"", page);
+        Assert.Contains("SaveListPosition", page);
+    }
 }
