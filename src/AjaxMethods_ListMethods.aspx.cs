@@ -12,69 +12,72 @@ public partial class AjaxMethods_ListMethods : System.Web.UI.Page
     [WebMethod]
     public static List<SortableList> GetSortableLists(int pageNumber, int pageSize)
     {
-        SortableListRepository repository = new SortableListRepository();
-        return repository.GetSortableLists(true);
+        using (SortableListRepository repository = new SortableListRepository())
+            return repository.GetSortableLists(true);
     }
 
     [WebMethod]
     public static SortableList GetSortableList(int sortableListId)
     {
-        SortableListRepository repository = new SortableListRepository();
-        return repository.GetSortableList(sortableListId, true);
+        using (SortableListRepository repository = new SortableListRepository())
+            return repository.GetSortableList(sortableListId, true);
     }
 
     [WebMethod]
     public static List<SortableListItem> GetSortableListItems(int sortableListId)
     {
-        SortableListRepository repository = new SortableListRepository();
-        return repository.GetSortableListItems(sortableListId); 
+        using (SortableListRepository repository = new SortableListRepository())
+            return repository.GetSortableListItems(sortableListId); 
     }
 
     [WebMethod]
     public static SortableListItem GetSortableListItem(int sortableListItemId)
     {
-        SortableListRepository repository = new SortableListRepository();
-        return repository.GetSortableListItem(sortableListItemId, true); 
+        using (SortableListRepository repository = new SortableListRepository())
+            return repository.GetSortableListItem(sortableListItemId, true); 
     }
 
     [WebMethod]
     public static void SaveListPosition(int sortableListItemId, int newPosition)
     {
-        SortableListRepository repository = new SortableListRepository();
-        repository.MoveSortableListItem(sortableListItemId, newPosition);
+        using (SortableListRepository repository = new SortableListRepository())
+            repository.MoveSortableListItem(sortableListItemId, newPosition);
     }
 
     [WebMethod]
     public static int SaveSortableList(int sortableListId, string listDescription)
     {
-        SortableListRepository repository = new SortableListRepository();
-        SortableList sortableList = new SortableList();
-        if(sortableListId > 0)
-            sortableList = repository.GetSortableList(sortableListId, false);
-        sortableList.Description = listDescription;
+        using (SortableListRepository repository = new SortableListRepository())
+        {
+            SortableList sortableList = new SortableList();
+            if(sortableListId > 0)
+                sortableList = repository.GetSortableList(sortableListId, false);
+            sortableList.Description = listDescription;
 
-        sortableList = repository.SaveList(sortableList); 
-        return sortableList.SortableListId; 
+            sortableList = repository.SaveList(sortableList); 
+            return sortableList.SortableListId; 
+        }
     }
 
     [WebMethod]
     public static void SaveSortableListItem(int sortableListId, int sortableListItemId, string headline, string description, string linkUrl)
     {
-        SortableListRepository repository = new SortableListRepository();
+        using (SortableListRepository repository = new SortableListRepository())
+        {
+            /* get or create a list item */
+            SortableListItem item = new SortableListItem();
+            if(sortableListItemId > 0)
+                item = repository.GetSortableListItem(sortableListItemId, false);
 
-        /* get or create a list item */
-        SortableListItem item = new SortableListItem();
-        if(sortableListItemId > 0)
-            item = repository.GetSortableListItem(sortableListItemId, false);
+            /* fill or update properties */
+            item.SortableListId = sortableListId; 
+            item.Headline = headline;
+            item.Description = description;  
+            item.LinkUrl = linkUrl;
 
-        /* fill or update properties */
-        item.SortableListId = sortableListId; 
-        item.Headline = headline;
-        item.Description = description;  
-        item.LinkUrl = linkUrl;
-
-        /* save it */
-        repository.SaveSortableListItem(item); 
+            /* save it */
+            repository.SaveSortableListItem(item); 
+        }
     }
 
 }

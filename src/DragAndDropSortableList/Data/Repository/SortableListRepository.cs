@@ -6,7 +6,7 @@ using DragAndDropSortableList.Data.Model;
 
 namespace DragAndDropSortableList.Data.Repository
 {
-    public class SortableListRepository
+    public class SortableListRepository : IDisposable
     {
 
 
@@ -186,6 +186,14 @@ namespace DragAndDropSortableList.Data.Repository
         /// The Entity Data Model Data Context
         /// </summary>
         DemoEntities DataContext = new DemoEntities(); 
+
+        /// <summary>
+        /// Disposes the data context.
+        /// </summary>
+        public void Dispose()
+        {
+            DataContext.Dispose();
+        }
        
 
     }
