@@ -51,7 +51,7 @@ public partial class AjaxMethods_ListMethods : System.Web.UI.Page
         {
             SortableList sortableList = new SortableList();
             if(sortableListId > 0)
-                sortableList = repository.GetSortableList(sortableListId, false);
+                sortableList = repository.GetSortableList(sortableListId, false) ?? sortableList;
             sortableList.Description = listDescription;
 
             sortableList = repository.SaveList(sortableList); 
@@ -67,7 +67,7 @@ public partial class AjaxMethods_ListMethods : System.Web.UI.Page
             /* get or create a list item */
             SortableListItem item = new SortableListItem();
             if(sortableListItemId > 0)
-                item = repository.GetSortableListItem(sortableListItemId, false);
+                item = repository.GetSortableListItem(sortableListItemId, false) ?? item;
 
             /* fill or update properties */
             item.SortableListId = sortableListId; 
