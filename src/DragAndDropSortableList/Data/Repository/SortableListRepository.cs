@@ -163,8 +163,8 @@ namespace DragAndDropSortableList.Data.Repository
                 var upperItems = DataContext.SortableListItems.Where(i => i.SortableListId == li.SortableListId &&
                                                                           i.ItemOrder > li.ItemOrder &&
                                                                           i.SortableListItemId != sortableListItemId);
-                foreach(var alertableItem in upperItems)
-                    alertableItem.ItemOrder -= 1; 
+                foreach(var shiftedItem in upperItems)
+                    shiftedItem.ItemOrder -= 1; 
 
                 DataContext.SaveChanges();
 
@@ -173,8 +173,8 @@ namespace DragAndDropSortableList.Data.Repository
                                                                           i.ItemOrder >= newPosition &&
                                                                           i.SortableListItemId != sortableListItemId);
 
-                foreach(var alertableItem in lowerItems)
-                    alertableItem.ItemOrder += 1;                
+                foreach(var shiftedItem in lowerItems)
+                    shiftedItem.ItemOrder += 1;                
 
                 li.ItemOrder = newPosition;
 
